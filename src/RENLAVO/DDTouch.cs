@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace RENLAVO{
+    /// <summary>
+    /// Returns a bool, unlike DDEventCallback. What true signals is left to the caller.
+    /// </summary>
+    public delegate bool DDTouchCallback(DDTouch touch);
+
+}

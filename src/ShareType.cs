@@ -1,0 +1,9 @@
+/// <summary>
+/// Share targets. Native is 0 and therefore the default.
+/// </summary>
+public enum ShareType {
+    Native,
+    Facebook,
+    Twitter,
+    Whatsapp
+}
