@@ -74,12 +74,12 @@ public class SnakePlayerParent : MonoBehaviour {
         RENLAVO._DDDelayExtention.DelayCall(this,2, ()=> {
             mSnakeCamera.GetComponent<Animator>().enabled = false;
            
-            mCameraFollow = mSnake[0].GetComponent<PlayerController>().GetCamera();
+            mCameraFollow = mSnake[0].GetComponent<SnakeController>().GetCamera();
             mSnakeCamera.transform.parent = mSnake[0].transform.parent.parent.transform;
             mSnakeCamera.transform.position = mCameraFollow.transform.position;
             mSnakeCamera.transform.localScale = new Vector3(1, 1, 1);
 
-            mSnake[0].GetComponent<PlayerController>().mIsMove = true;
+            mSnake[0].GetComponent<SnakeController>().mIsMove = true;
             GamePref.sInstance.mGameState = GamePref.GameState.PlayGame;
         });
 
