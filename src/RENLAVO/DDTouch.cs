@@ -6,4 +6,11 @@ namespace RENLAVO{
     /// </summary>
     public delegate bool DDTouchCallback(DDTouch touch);
 
+    /// <summary>
+    /// A touch handed to a DDTouchCallback. No member of it is used by the game.
+    /// </summary>
+    public class DDTouch
+    {
+    }
+
 }
