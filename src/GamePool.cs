@@ -40,19 +40,6 @@ public static class GamePool
     public const string Path_动态障碍触发器 = "GamePool/Mot_动态障碍触发器";
     public const string Path_掉落障碍触发器 = "GamePool/Mot_掉落障碍触发器";
     public const string Path_ui金币 = "GamePool/UIGold_ui金币";
-
-    /// <summary>
-    /// Every resource name the pool loads, for the host that registers the prefabs.
-    /// </summary>
-    public static readonly string[] AllPaths = new string[]
-    {
-        Path_按钮声音, Path_吃到金币的声音, Path_吃到油箱的声音, Path_吃到食物的声音, Path_吃到加速的buff的声音,
-        Path_撞到不可消除的的障碍的声音, Path_撞到可消除的的障碍的声音, Path_撞到动态障碍触发器的声音,
-        Path_没有油的警报声音, Path_跳, Path_背景音乐,
-        Path_吃到红色电池, Path_绿色花火粒子, Path_蛇身粒子, Path_每个身体播放的粒子, Path_碎块粒子,
-        Path_食物, Path_绿电池, Path_红电池, Path_静态障碍Cube, Path_动态障碍, Path_动态障碍触发器,
-        Path_掉落障碍触发器, Path_ui金币
-    };
     #endregion
 
     #region 时长
@@ -118,7 +105,11 @@ public static class GamePool
 
     private static GameObject LoadPrefab(string path)
     {
-        Transform root = Root;
+        // Touching Root first forgets the prefabs of an engine that was reset.
+        if (Root == null)
+        {
+            return null;
+        }
         GameObject prefab;
         if (!mPrefabs.TryGetValue(path, out prefab) || prefab == null)
         {

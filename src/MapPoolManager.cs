@@ -18,14 +18,9 @@ public class MapPoolManager : MonoBehaviour
     /// </summary>
     public const string mMapRegionsPath = "MapRegions/";
     /// <summary>
-    /// Resources name of the coin, used when prefab_gold is not set.
+    /// Resources name of the coin.
     /// </summary>
     public const string mGoldPath = "MapPool/Gold_金币";
-
-    /// <summary>
-    /// 金币预制体
-    /// </summary>
-    public Map_el_Gold prefab_gold;
 
     private SpawnPool mSpawnPool;
     /// <summary>
@@ -221,11 +216,7 @@ public class MapPoolManager : MonoBehaviour
         }
         if (gold == null)
         {
-            Map_el_Gold prefab = prefab_gold;
-            if (prefab == null)
-            {
-                prefab = Resources.Load<Map_el_Gold>(mGoldPath);
-            }
+            Map_el_Gold prefab = Resources.Load<Map_el_Gold>(mGoldPath);
             if (prefab == null)
             {
                 DDLog.Log("MapPoolManager: no coin prefab", mGoldPath);

@@ -18,11 +18,9 @@ public class Map_el_StaticObstacle : MonoBehaviour
     /// </summary>
     public BoxCollider box_极限跳跃;
     /// <summary>
-    /// Colours of the breakable layers; the built-in ones when empty.
+    /// Colours of the breakable layers, one drawn for each.
     /// </summary>
-    public Color[] colorArr;
-
-    private static readonly Color[] mDefaultColors = new Color[]
+    private static readonly Color[] mColors = new Color[]
     {
         new Color(0.96f, 0.36f, 0.36f, 1f),
         new Color(1f, 0.66f, 0.2f, 1f),
@@ -57,11 +55,10 @@ public class Map_el_StaticObstacle : MonoBehaviour
             }
         }
 
-        Color[] colors = (colorArr != null && colorArr.Length > 0) ? colorArr : mDefaultColors;
         for (int i = 0; i < height; i++)
         {
             float y = GameData.mapCubeHigh / 2f + GameData.mapObstaclefloorY * (i + 0.5f);
-            AddCube(GameData.mapObstaclefloorY, y, GameData.tag_可消除的的障碍, colors[Random.Range(0, colors.Length)]);
+            AddCube(GameData.mapObstaclefloorY, y, GameData.tag_可消除的的障碍, mColors[Random.Range(0, mColors.Length)]);
         }
 
         if (startCube != null)

@@ -15,7 +15,7 @@ public class Map_el_StaticObstacleCube : MonoBehaviour
     /// <summary>
     /// 颜色
     /// </summary>
-    public Color mColor = Color.white;
+    private Color mColor = Color.white;
 
     /// <summary>
     /// Fuel one broken cube gives, as much as a green fuel can.

@@ -10,7 +10,7 @@ public class wUIGold : MonoBehaviour
     /// <summary>
     /// 飞行时间
     /// </summary>
-    public float mFlyTime = 0.5f;
+    private const float mFlyTime = 0.5f;
 
     /// <summary>
     /// Flies from where it was placed to MapController.Instance.UICoin and gives itself back on

@@ -17,12 +17,15 @@ public static partial class GameScene
 {
     /// <summary>Scene of the SnakePlayerParent variant (no script loads it; tests may).</summary>
     public const string PlayerSceneName = "SnakePlayer";
+    /// <summary>Scene of the TestCreatMap track tool (no script loads it; tests may).</summary>
+    public const string TestMapSceneName = "TestCreatMap";
 
     // Assets shared by the scenes, made anew by each Register.
     static Material sCubeMaterial;
     static Material[] sSnakeMaterials;
     static GameObject sSnakeBody, sExplosiveEffect, sMapSetElement, sObstacle, sMapGroup, sBgTree, sPoolManager;
     static GameObject[] sNewSprites;
+    static GameObject sTestCube;
     static List<Texture> sTextures;
 
     public static void Register()
@@ -41,6 +44,7 @@ public static partial class GameScene
         RegisterPrefabs();
         EngineHost.RegisterScene("Game 1", () => BuildGame(false));
         EngineHost.RegisterScene(PlayerSceneName, () => BuildGame(true));
+        EngineHost.RegisterScene(TestMapSceneName, BuildTestMap);
     }
 
     /// <summary>The snake's colours by length: one per five segments, the last from 21 on.</summary>
@@ -117,6 +121,15 @@ public static partial class GameScene
             cam.AddComponent<TreeCameraMove>().list = panels;
         });
 
+        // TestCreatMap's piece: TestCube over the Cube it tilts.
+        sTestCube = Build.Prefab("GameScene/TestCube", root =>
+        {
+            root.AddComponent<TestCube>();
+            GameObject cube = Build.Obj("Cube", root);
+            cube.transform.localScale = new Vector3(CubeLength, GameData.mapCubeHigh, 1.5f);
+            cube.AddComponent<MeshRenderer>().sharedMaterial = sCubeMaterial;
+        });
+
         // The map's pool: the regions (SetMapPool registers them in the SpawnPool) and the coins.
         sPoolManager = Build.Prefab("MapPoolManager", root =>
         {
@@ -184,15 +197,16 @@ public static partial class GameScene
         GameObject snakeRoot = Build.Obj("SnakeParent");
         SnakeParent parent = snakeRoot.AddComponent<SnakeParent>();
 
-        // The snake waits at its start on the first region's middle lane (path point 4), unlit until the map is there.
+        // The snake waits at its start on the first region's middle lane (path point 4), inactive until the map is there.
         Vector3 start = new Vector3(0, PointHeight, 4 * CubeLength);
         GameObject body = snakeRoot;
         SnakeParent bodyParent = parent;
         if (playerVariant)
         {
-            // SnakePlayerParent switches on the head's grandparent: a holder with its own (idle) SnakeParent.
+            // SnakePlayerParent switches on the head's grandparent: a holder with its own (idle)
+            // SnakeParent, named as the root so that "SnakeParent/0/Snake" finds the head here too.
             parent.enabled = false;
-            body = Build.Obj("SnakePlayer", snakeRoot);
+            body = Build.Obj("SnakeParent", snakeRoot);
             bodyParent = body.AddComponent<SnakeParent>();
             bodyParent.enabled = false;
         }
@@ -291,6 +305,12 @@ public static partial class GameScene
         }
 
         Build.Obj("SetBgTreeEnvironment").AddComponent<SetBgTreeEnvironment>().prefab = sBgTree;
+    }
+
+    /// <summary>The track tool alone: TestCreatMap chains its TestCube pieces when it starts.</summary>
+    static void BuildTestMap()
+    {
+        Build.Obj("TestCreatMap").AddComponent<TestCreatMap>().prefab_testCube = sTestCube.GetComponent<TestCube>();
     }
 
     /// <summary>A weather effect (off until GameWeather picks it).</summary>

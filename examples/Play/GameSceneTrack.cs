@@ -363,10 +363,12 @@ public static partial class GameScene
         group.startPos = regionT.InverseTransformPoint(cubes[0].transform.position);
         group.endPos = regionT.InverseTransformPoint(cubes[cubes.Count - 1].transform.position);
 
-        // Start: met while the snake is still on the cubes before, so the path goes on without a stop.
-        GameObject start = Build.Obj("PositionStartTrigger", cubes[0].gameObject, 0, PointHeight, -CubeLength);
+        // Start: met while the snake is still on the cubes before, so the path goes on without a stop;
+        // it ends before the first cube's centre, where a revived snake is put back on the group.
+        const float reach = 2.5f * CubeLength, gap = 0.25f * CubeLength;
+        GameObject start = Build.Obj("PositionStartTrigger", cubes[0].gameObject, 0, PointHeight, -(reach + gap) / 2);
         start.tag = GameData.tag_轨道紧密衔接的标签;
-        Trigger(start, new Vector3(TriggerWidth, 1, CubeLength * 3));
+        Trigger(start, new Vector3(TriggerWidth, 1, reach - gap));
         // End: one cube past the last one, where a snake that ran out of path falls.
         GameObject end = Build.Obj("PositionEndTrigger", cubes[cubes.Count - 1].gameObject, 0, PointHeight, CubeLength);
         end.tag = GameData.tag_死亡标签;

@@ -22,11 +22,8 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) => mGameObject.CompareTag(tag);
         public T GetComponent<T>() => mGameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => mGameObject.GetComponent(type);
-        public T[] GetComponents<T>() => mGameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => mGameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => mGameObject.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -48,7 +45,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => mEnabled && gameObject is not null && gameObject.activeInHierarchy;
     }
 }

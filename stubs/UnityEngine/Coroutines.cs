@@ -17,8 +17,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour mOwner;
-        internal readonly IEnumerator mRoutine;
-        internal string mMethodName;
         internal bool mDone;
         readonly Stack<IEnumerator> mStack = new Stack<IEnumerator>();
         int mWakeFrame;
@@ -29,7 +27,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             mOwner = owner;
-            mRoutine = routine;
             mStack.Push(routine);
         }
 
@@ -58,7 +55,7 @@ namespace UnityEngine
                 try { moved = top.MoveNext(); }
                 catch (Exception e)
                 {
-                    EngineHost.LogException(e, mOwner, mMethodName ?? RoutineName(top));
+                    EngineHost.LogException(e, mOwner, RoutineName(top));
                     mDone = true;
                     return;
                 }

@@ -36,7 +36,6 @@ namespace UnityEngine
         public bool activeSelf => mActiveSelf;
         public bool activeInHierarchy => mActiveSelf && (mTransform.mParent is null || mTransform.mParent.gameObject.activeInHierarchy);
         public bool CompareTag(string tag) => this.tag == tag;
-        public Scene scene => new Scene(mTransform.root.gameObject.mScene);
 
         public void SetActive(bool value)
         {
@@ -85,13 +84,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in mComponents) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             if (!includeInactive && !activeInHierarchy) return default(T);
@@ -117,16 +109,6 @@ namespace UnityEngine
             if (!includeInactive && !activeInHierarchy) return;
             foreach (Component c in mComponents) if (c is T t) list.Add(t);
             foreach (Transform child in mTransform.mChildren) child.gameObject.CollectInChildren(list, includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = mTransform; t is not null; t = t.mParent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
         }
 
         /// <summary>Calls the named method (any visibility, inherited too) on each enabled script of this object, like SendMessage.</summary>

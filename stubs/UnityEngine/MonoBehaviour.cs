@@ -51,29 +51,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = EngineHost.FindMethod(GetType(), methodName, 0);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            if (!(m.Invoke(this, null) is IEnumerator routine)) return null;
-            if (gameObject is null || gameObject.mAsset || mDestroyed || !gameObject.activeInHierarchy) return StartCoroutine(routine);
-            Coroutine c = new Coroutine(this, routine) { mMethodName = methodName };
-            EngineHost.sCoroutines.Add(c);
-            c.Advance();
-            return c;
-        }
-
         public void StopCoroutine(Coroutine routine) { if (routine != null && ReferenceEquals(routine.mOwner, this)) routine.mDone = true; }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in EngineHost.sCoroutines) if (ReferenceEquals(c.mOwner, this) && c.mRoutine == routine) c.mDone = true;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in EngineHost.sCoroutines) if (ReferenceEquals(c.mOwner, this) && c.mMethodName == methodName) c.mDone = true;
-        }
 
         public void StopAllCoroutines()
         {
@@ -95,7 +73,5 @@ namespace UnityEngine
         {
             foreach (var e in EngineHost.sInvokes) if (ReferenceEquals(e.Owner, this) && e.Method == methodName) e.Cancelled = true;
         }
-
-        public bool IsInvoking(string methodName) => EngineHost.sInvokes.Exists(e => ReferenceEquals(e.Owner, this) && !e.Cancelled && e.Method == methodName);
     }
 }

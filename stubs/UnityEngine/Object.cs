@@ -52,8 +52,6 @@ namespace UnityEngine
             else if (!EngineHost.sPendingDestroys.Contains(obj)) EngineHost.sPendingDestroys.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
-
         /// <summary>Moves the object's root into the scene that survives single scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

@@ -14,18 +14,6 @@ namespace UnityEngine
         public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
-
-        public bool Contains(Vector3 p)
-        {
-            Vector3 a = min, b = max;
-            return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
-        }
-
-        public bool Intersects(Bounds o)
-        {
-            Vector3 a = min, b = max, c = o.min, d = o.max;
-            return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
-        }
     }
 
     public abstract class Collider : Component
@@ -47,6 +35,26 @@ namespace UnityEngine
         }
 
         internal abstract void WorldAabb(out Vector3 min, out Vector3 max);
+
+        // The last world box, kept while the transform and the shape are unchanged.
+        int mBoxStamp = -1;
+        Vector3 mBoxMin, mBoxMax, mShapeA, mShapeB;
+
+        internal bool CachedBox(Vector3 shapeA, Vector3 shapeB, out Vector3 min, out Vector3 max)
+        {
+            min = mBoxMin;
+            max = mBoxMax;
+            return mBoxStamp == transform.WorldStamp && mShapeA.Equals(shapeA) && mShapeB.Equals(shapeB);
+        }
+
+        internal void StoreBox(Vector3 shapeA, Vector3 shapeB, Vector3 min, Vector3 max)
+        {
+            mBoxStamp = transform.WorldStamp;
+            mShapeA = shapeA;
+            mShapeB = shapeB;
+            mBoxMin = min;
+            mBoxMax = max;
+        }
     }
 
     public class BoxCollider : Collider
@@ -55,34 +63,34 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
 
         /// <summary>Min/max of the box's 8 corners in world space.</summary>
-        internal override void WorldAabb(out Vector3 min, out Vector3 max) { transform.WorldBox(center, size * 0.5f, out min, out max); }
+        internal override void WorldAabb(out Vector3 min, out Vector3 max)
+        {
+            if (CachedBox(center, size, out min, out max)) return;
+            transform.WorldBox(center, size * 0.5f, out min, out max);
+            StoreBox(center, size, min, max);
+        }
 
         /// <summary>Distance along the (normalized) ray to where it enters the box, or -1.</summary>
-        internal float Intersect(Vector3 origin, Vector3 dir, out Vector3 normal)
+        internal float Intersect(Vector3 origin, Vector3 dir)
         {
             Transform t = transform;
             Vector3 o = t.InverseTransformPoint(origin) - center, d = t.InverseTransformVector(dir), h = size * 0.5f;
             float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
-            int axis = -1;
-            float sign = 0f;
+            bool entered = false;
             for (int k = 0; k < 3; k++)
             {
                 float ok = Physics.Axis(o, k), dk = Physics.Axis(d, k), hk = Math.Abs(Physics.Axis(h, k));
                 if (Math.Abs(dk) < 1e-12f)
                 {
-                    if (ok < -hk || ok > hk) { normal = default(Vector3); return -1f; }
+                    if (ok < -hk || ok > hk) return -1f;
                     continue;
                 }
                 float t1 = (-hk - ok) / dk, t2 = (hk - ok) / dk;
-                float s = -1f;
-                if (t1 > t2) { (t1, t2) = (t2, t1); s = 1f; }
-                if (t1 > tMin) { tMin = t1; axis = k; sign = s; }
+                if (t1 > t2) (t1, t2) = (t2, t1);
+                if (t1 > tMin) { tMin = t1; entered = true; }
                 if (t2 < tMax) tMax = t2;
             }
-            normal = default(Vector3);
-            if (axis < 0 || tMin < 0f || tMin > tMax) return -1f;
-            normal = t.TransformDirection(new Vector3(axis == 0 ? sign : 0f, axis == 1 ? sign : 0f, axis == 2 ? sign : 0f));
-            return tMin;
+            return !entered || tMin < 0f || tMin > tMax ? -1f : tMin;
         }
     }
 
@@ -94,11 +102,14 @@ namespace UnityEngine
         /// <summary>The sphere's world box: radius times the largest absolute lossy scale.</summary>
         internal override void WorldAabb(out Vector3 min, out Vector3 max)
         {
+            Vector3 shape = new Vector3(radius, 0f, 0f);
+            if (CachedBox(center, shape, out min, out max)) return;
             Vector3 s = transform.lossyScale, c = transform.TransformPoint(center);
             float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
             Vector3 e = new Vector3(r, r, r);
             min = c - e;
             max = c + e;
+            StoreBox(center, shape, min, max);
         }
     }
 
@@ -129,7 +140,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
     }
@@ -142,9 +152,6 @@ namespace UnityEngine
         static HashSet<long> sPrevPairs = new HashSet<long>(), sPairs = new HashSet<long>();
         static readonly Dictionary<Type, bool> sReceives = new Dictionary<Type, bool>();
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-            => Raycast(origin, direction, out RaycastHit _, maxDistance, layerMask);
-
         /// <summary>Nearest enabled box collider of an active object on a layer in layerMask that the ray enters within maxDistance.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
@@ -156,11 +163,11 @@ namespace UnityEngine
             foreach (Collider c in EngineHost.sColliders)
             {
                 if (!(c is BoxCollider box) || !Live(c) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                float d = box.Intersect(origin, dir, out Vector3 n);
+                float d = box.Intersect(origin, dir);
                 if (d < 0f || d > best) continue;
                 best = d;
                 hit = true;
-                hitInfo = new RaycastHit { collider = c, point = origin + dir * d, normal = n, distance = d };
+                hitInfo = new RaycastHit { collider = c, point = origin + dir * d, distance = d };
             }
             return hit;
         }
@@ -227,8 +234,9 @@ namespace UnityEngine
 
             foreach (var (a, b) in events)
             {
-                if (!a.gameObject.mDestroyed) a.gameObject.CallScripts("OnTriggerEnter", b);
-                if (!b.gameObject.mDestroyed) b.gameObject.CallScripts("OnTriggerEnter", a);
+                // A collider that an earlier callback of this step turned off or destroyed takes no further part.
+                if (Live(a) && Live(b)) a.gameObject.CallScripts("OnTriggerEnter", b);
+                if (Live(a) && Live(b)) b.gameObject.CallScripts("OnTriggerEnter", a);
             }
         }
 

@@ -6,10 +6,9 @@ namespace UnityEngine
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         /// <summary>The asset at path as systemTypeInstance; for a prefab, a component type gives that component of its root.</summary>
-        public static Object Load(string path, Type systemTypeInstance)
+        static Object Load(string path, Type systemTypeInstance)
         {
             Object asset = null;
             if (path != null)

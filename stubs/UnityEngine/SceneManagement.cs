@@ -8,8 +8,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
     }
 }
 
@@ -20,9 +18,7 @@ namespace UnityEngine.SceneManagement
     /// <summary>One loaded (or loading) scene.</summary>
     internal sealed class SceneData
     {
-        static int sNextHandle;
         public readonly string Name;
-        public readonly int Handle = ++sNextHandle;
         public bool Built, Unloaded;
         public SceneData(string name) { Name = name; }
     }
@@ -33,9 +29,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { mData = data; }
 
         public string name => mData?.Name;
-        public int handle => mData?.Handle ?? 0;
-        public bool isLoaded => mData != null && mData.Built && !mData.Unloaded;
-        public bool IsValid() => mData != null;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -44,11 +37,6 @@ namespace UnityEngine.SceneManagement
                 if (!go.mDestroyed && go.transform.mParent is null && ReferenceEquals(go.mScene, mData)) list.Add(go);
             return list.ToArray();
         }
-
-        public static bool operator ==(Scene a, Scene b) => ReferenceEquals(a.mData, b.mData);
-        public static bool operator !=(Scene a, Scene b) => !ReferenceEquals(a.mData, b.mData);
-        public override bool Equals(object other) => other is Scene s && s == this;
-        public override int GetHashCode() => handle;
     }
 
     public static class SceneManager
@@ -56,23 +44,20 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loaded scenes, oldest first (a requested scene is listed at once).</summary>
         public static int sceneCount => EngineHost.sLoaded.Count;
         public static Scene GetSceneAt(int index) => new Scene(EngineHost.sLoaded[index]);
-        public static Scene GetActiveScene() => new Scene(EngineHost.ActiveScene);
 
-        public static Scene GetSceneByName(string name)
+        static Scene GetSceneByName(string name)
         {
             for (int i = EngineHost.sLoaded.Count - 1; i >= 0; i--) if (EngineHost.sLoaded[i].Name == name) return new Scene(EngineHost.sLoaded[i]);
             return default(Scene);
         }
 
         /// <summary>Queues the load; Single drops the other scenes from the list now and destroys their objects when it is carried out.</summary>
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { LoadSceneAsync(sceneName, mode); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (!EngineHost.sBuilders.ContainsKey(sceneName))
             {
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-                return null;
+                return;
             }
             var data = new SceneData(sceneName);
             if (mode == LoadSceneMode.Single)
@@ -81,9 +66,7 @@ namespace UnityEngine.SceneManagement
                 EngineHost.sLoaded.Clear();
             }
             EngineHost.sLoaded.Add(data);
-            var op = new AsyncOperation();
-            EngineHost.sSceneOps.Add((data, true, mode, op));
-            return op;
+            EngineHost.sSceneOps.Add((data, true, mode, new AsyncOperation()));
         }
 
         /// <summary>Removes the (most recently loaded) scene of that name from the list now; its objects are destroyed at the start of the next frame.</summary>

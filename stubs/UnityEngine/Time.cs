@@ -13,11 +13,9 @@ namespace UnityEngine
         public static float deltaTime => sInFixedStep ? fixedDeltaTime : sDeltaTime;
         public static float unscaledTime => (float)sUnscaledTime;
         public static float unscaledDeltaTime => sUnscaledDeltaTime;
-        public static float fixedTime => (float)sFixedTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup => (float)sUnscaledTime;
 
         internal static void Reset()
         {

@@ -22,9 +22,10 @@ namespace UnityEngine
         bool mHasHint;
         Vector3 mHint;
 
-        // World values, cached until any transform changes.
+        // World values are cached: sVersion counts changes anywhere, mLocalStamp is the count at this transform's last change,
+        // mWorldStamp the newest stamp along the parent chain when the world values were computed.
         static int sVersion;
-        int mCacheVersion = -1;
+        int mLocalStamp, mCacheVersion = -1, mWorldStamp = -1;
         Vector3 mWorldPosition, mLossy;
         Quaternion mWorldRotation;
         M3 mWorld;
@@ -33,9 +34,11 @@ namespace UnityEngine
 
         // ---- local -----------------------------------------------------------------------------------------------------------
 
-        public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; sVersion++; } }
-        public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; mHasHint = false; sVersion++; } }
-        public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; sVersion++; } }
+        public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; Touch(); } }
+        public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; mHasHint = false; Touch(); } }
+        public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; Touch(); } }
+
+        void Touch() { mLocalStamp = ++sVersion; }
 
         public Vector3 localEulerAngles
         {
@@ -67,14 +70,26 @@ namespace UnityEngine
             mLocalScale = src.mLocalScale;
             mHasHint = src.mHasHint;
             mHint = src.mHint;
-            sVersion++;
+            Touch();
         }
 
         // ---- world -----------------------------------------------------------------------------------------------------------
 
+        /// <summary>Changes whenever this transform's world values change.</summary>
+        internal int WorldStamp { get { Ensure(); return mWorldStamp; } }
+
         void Ensure()
         {
             if (mCacheVersion == sVersion) return;
+            mCacheVersion = sVersion;
+            int stamp = mLocalStamp;
+            if (mParent is not null)
+            {
+                mParent.Ensure();
+                stamp = Math.Max(stamp, mParent.mWorldStamp);
+            }
+            if (stamp == mWorldStamp) return;
+            mWorldStamp = stamp;
             M3 local = M3.TRS(mLocalRotation, mLocalScale);
             if (mParent is null)
             {
@@ -91,7 +106,6 @@ namespace UnityEngine
                 mWorldRotation = mParent.mWorldRotation * mLocalRotation;
                 mLossy = new Vector3(mParent.mLossy.x * mLocalScale.x, mParent.mLossy.y * mLocalScale.y, mParent.mLossy.z * mLocalScale.z);
             }
-            mCacheVersion = sVersion;
         }
 
         public Vector3 position
@@ -126,7 +140,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         /// <summary>Direction with scale: the inverse of the world matrix's linear part.</summary>
         internal Vector3 InverseTransformVector(Vector3 v) { Ensure(); return mWorld.Inverse() * v; }
 
@@ -208,7 +221,7 @@ namespace UnityEngine
             if (mParent is not null) mParent.mChildren.RemoveAt(mParent.mChildren.FindIndex(c => ReferenceEquals(c, this)));
             mParent = p;
             p?.mChildren.Add(this);
-            sVersion++;
+            Touch();
         }
 
         /// <summary>A descendant by relative path ("A/B"), inactive ones included.</summary>
