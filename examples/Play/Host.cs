@@ -107,8 +107,9 @@ public static class Host
     }
 
     /// <summary>
-    /// The loaded scenes, each active Text, TextMesh and visible Image of them (path and text,
-    /// path and sprite name, fill when not full), then the log lines since the last Show.
+    /// The loaded scenes (and whether game time stands still), each active Text, TextMesh and visible
+    /// Image of them (path and text; path and sprite name, fill when not full; a fully transparent
+    /// image and anything scaled to nothing is not seen), then the log lines since the last Show, which it clears.
     /// </summary>
     public static string Show()
     {
@@ -140,7 +141,8 @@ public static class Host
 
     static void Describe(Transform t, string parentPath, StringBuilder sb)
     {
-        if (!t.gameObject.activeSelf)
+        // An inactive object, or one scaled to nothing, is not seen, nor is anything under it.
+        if (!t.gameObject.activeSelf || t.localScale == Vector3.zero)
         {
             return;
         }

@@ -224,6 +224,7 @@ namespace UnityEngine
                     int q = order[k];
                     if (q == p || Axis(max[q], ax) <= Axis(min[p], ax) || ReferenceEquals(live[q].gameObject, live[p].gameObject)) continue;
                     if (min[p].x >= max[q].x || min[q].x >= max[p].x || min[p].y >= max[q].y || min[q].y >= max[p].y || min[p].z >= max[q].z || min[q].z >= max[p].z) continue;
+                    if (!Touch(live[p], live[q])) continue;
                     int a = live[p].GetInstanceID(), b = live[q].GetInstanceID();
                     long key = a < b ? ((long)a << 32) | (uint)b : ((long)b << 32) | (uint)a;
                     if (sPairs.Add(key) && !sPrevPairs.Contains(key)) events.Add((live[p], live[q]));
@@ -238,6 +239,67 @@ namespace UnityEngine
                 if (Live(a) && Live(b)) a.gameObject.CallScripts("OnTriggerEnter", b);
                 if (Live(a) && Live(b)) b.gameObject.CallScripts("OnTriggerEnter", a);
             }
+        }
+
+        /// <summary>Exact test once the world AABBs overlap: boxes as oriented boxes, spheres as spheres.</summary>
+        static bool Touch(Collider a, Collider b)
+        {
+            if (a is SphereCollider sa && b is SphereCollider sb)
+            {
+                Sphere(sa, out Vector3 ca, out float ra);
+                Sphere(sb, out Vector3 cb, out float rb);
+                return (ca - cb).sqrMagnitude < (ra + rb) * (ra + rb);
+            }
+            if (a is SphereCollider s1) return SphereBox(s1, (BoxCollider)b);
+            if (b is SphereCollider s2) return SphereBox(s2, (BoxCollider)a);
+            Box((BoxCollider)a, out Vector3 c1, out Vector3[] e1);
+            Box((BoxCollider)b, out Vector3 c2, out Vector3[] e2);
+            var axes = new List<Vector3>();
+            for (int i = 0; i < 3; i++)
+            {
+                axes.Add(Vector3.Cross(e1[(i + 1) % 3], e1[(i + 2) % 3]));
+                axes.Add(Vector3.Cross(e2[(i + 1) % 3], e2[(i + 2) % 3]));
+                for (int j = 0; j < 3; j++) axes.Add(Vector3.Cross(e1[i], e2[j]));
+            }
+            foreach (Vector3 n in axes)
+            {
+                if (n.sqrMagnitude < 1e-12f) continue;
+                float r = 0f;
+                for (int k = 0; k < 3; k++) r += Math.Abs(Vector3.Dot(n, e1[k])) + Math.Abs(Vector3.Dot(n, e2[k]));
+                if (Math.Abs(Vector3.Dot(n, c2 - c1)) >= r) return false;
+            }
+            return true;
+        }
+
+        static bool SphereBox(SphereCollider s, BoxCollider b)
+        {
+            Sphere(s, out Vector3 c, out float r);
+            Box(b, out Vector3 cb, out Vector3[] e);
+            Vector3 d = c - cb, closest = cb;
+            foreach (Vector3 edge in e)
+            {
+                float len = edge.magnitude;
+                if (len < 1e-6f) continue;
+                Vector3 axis = edge / len;
+                closest += axis * Math.Max(-len, Math.Min(len, Vector3.Dot(d, axis)));
+            }
+            return (c - closest).sqrMagnitude < r * r;
+        }
+
+        static void Sphere(SphereCollider s, out Vector3 c, out float r)
+        {
+            Vector3 l = s.transform.lossyScale;
+            c = s.transform.TransformPoint(s.center);
+            r = s.radius * Math.Max(Math.Abs(l.x), Math.Max(Math.Abs(l.y), Math.Abs(l.z)));
+        }
+
+        /// <summary>World centre and the three half-edge vectors of a box collider.</summary>
+        static void Box(BoxCollider b, out Vector3 c, out Vector3[] e)
+        {
+            Transform t = b.transform;
+            Vector3 h = b.size * 0.5f;
+            c = t.TransformPoint(b.center);
+            e = new[] { t.TransformVector(new Vector3(h.x, 0f, 0f)), t.TransformVector(new Vector3(0f, h.y, 0f)), t.TransformVector(new Vector3(0f, 0f, h.z)) };
         }
 
         internal static float Axis(Vector3 v, int k) => k == 0 ? v.x : k == 1 ? v.y : v.z;

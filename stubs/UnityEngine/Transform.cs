@@ -140,6 +140,8 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
+        /// <summary>Vector with rotation and scale, no position.</summary>
+        public Vector3 TransformVector(Vector3 v) { Ensure(); return mWorld * v; }
         /// <summary>Direction with scale: the inverse of the world matrix's linear part.</summary>
         internal Vector3 InverseTransformVector(Vector3 v) { Ensure(); return mWorld.Inverse() * v; }
 
