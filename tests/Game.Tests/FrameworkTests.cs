@@ -26,6 +26,7 @@ public class FrameworkTests
         DDLoadLevel.PopScene(5);
         Host.Wait(0.1f);
         Assert.Equal("main", Play.Scenes());
+        Assert.DoesNotContain("last loaded scene", Host.Show());
         Assert.True(explain == null);
         Assert.True(Play.Shown("/MainSceneCanvas"));
 
@@ -45,8 +46,15 @@ public class FrameworkTests
         DDEvent.SendEvent(GameEventType.ChangeCoin_修改金币的个数, null);
         Assert.Equal("5", menuCoins.text);
 
-        GamePref.sInstance.mIsFirstPlay = false;
-        Host.Tap("MainSceneStartButton");
+        // The menu is gone and nothing has listened since.
+        DDLoadLevel.LoadRoot("DuanExplainScene");
+        Host.Wait(0.1f);
+        GamePref.sInstance.mCoinCount = 6;
+        DDEvent.SendEvent(GameEventType.ChangeCoin_修改金币的个数, null);
+        Assert.Equal("5", menuCoins.text);
+
+        DDLoadLevel.LoadRoot("Game 1");
+        Host.Wait(0.1f);
         GamePref.sInstance.mCoinCount = 9;
         DDEvent.SendEvent(GameEventType.ChangeCoin_修改金币的个数, null);
         Assert.Equal("9", Play.Text("GameSceneCoinNumber"));

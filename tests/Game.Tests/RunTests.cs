@@ -54,10 +54,8 @@ public class RunTests
     public void Job08_Steering_TiltsWithKeysAndButtons_JumpsUp_AndJumpsOntoTheSideLanes()
     {
         Play.Run(straight: true);
-        EngineHost.SetKey(KeyCode.LeftArrow, true);
-        Host.Wait(0.4f);
+        Host.Key("LeftArrow", 0.4f);
         Assert.Equal(-1.3f, Play.Head.transform.localPosition.x, 2);
-        EngineHost.SetKey(KeyCode.LeftArrow, false);
         Host.Wait(0.4f);
         Assert.Equal(0, Play.Head.transform.localPosition.x, 2);
         Host.Hold("RightTiltButton1", 0.4f);
@@ -98,6 +96,19 @@ public class RunTests
 
         Play.Ahead(3).Func_放置静态不可碎障碍();
         Host.Wait(0.8f);
+        Assert.Equal(GamePref.GameState.GameOver, Pref.mGameState);
+        Assert.Equal("Game 1 Failed", Play.Scenes());
+    }
+
+    [Fact]
+    public void DeathTag_ASnakeLeftOnASideLaneFallsOffItsEnd()
+    {
+        Play.Run(straight: true);
+        Host.Wait(1);
+        Host.Tap("GameSceneLeftSlideButton");
+        Host.Wait(0.7f);
+        Assert.Equal(MapRegion.LMRRoad.LEFT, Play.Head.GetTrack().GetComponent<MapGroup>().type);
+        Host.Wait(3);
         Assert.Equal(GamePref.GameState.GameOver, Pref.mGameState);
         Assert.Equal("Game 1 Failed", Play.Scenes());
     }
@@ -219,9 +230,13 @@ public class RunTests
     public void BreakableStack_CostsASegmentPerCube_KillsASnakeNotLongerThanIt_AndMidJumpCountsFromTheHitCubeUp()
     {
         Map_el_StaticObstacle stack = Stack(4, 3);
+        Pref.mOilMassNumber = 50;
         Host.Wait(1.2f);
         Assert.True(stack == null);
         Assert.Equal(1, Pref.mSnakeBodyCount);
+        // Each broken cube gave a coin or 10 fuel.
+        Assert.Equal(3, Pref.mCoinCount + (int)System.Math.Round((Pref.mOilMassNumber - 50) / 10));
+        Assert.Equal(Pref.mCoinCount.ToString(), Play.Text("GameSceneCoinNumber"));
         Assert.Equal(GamePref.GameState.PlayGame, Pref.mGameState);
         Assert.True(Play.Head.GetComponent<SphereCollider>().enabled);
 
@@ -256,14 +271,17 @@ public class RunTests
     public void ObstacleTriggers_SendTheMovingObstacleDownTheLane_AndDropTheFallingCubes()
     {
         SnakeController head = Play.Run();
+        Host.Key("W", 0.1f);
         MapSetElement lane = Object.Instantiate(MapController.Instance.prefab_MapSetElement, head.GetTrack().transform);
         lane.list = new List<MapCube>();
-        for (int i = 3; i < 13; i++)
+        for (int i = 4; i < 14; i++)
         {
             lane.list.Add(Play.Ahead(i));
         }
         lane.Func_Set_动态障碍();
         Map_el_MoveObstacle mover = lane.list[9].GetComponentInChildren<Map_el_MoveObstacle>();
+        // Down the snake's own lane.
+        lane.list[0].GetComponentInChildren<Map_el_MoveObstacleTrigger>().type = MapRegion.LMRRoad.MID;
         float z = mover.transform.position.z;
 
         Map_el_DropObstacleTrigger drop = Play.Ahead(4).Func_放置掉落障碍();
@@ -273,12 +291,18 @@ public class RunTests
         falling.gameObject.SetActive(false);
         drop.ob.cubeList.Add(falling);
 
-        Host.Wait(0.5f);
+        Host.Wait(0.3f);
         Assert.Equal(z, mover.transform.position.z, 1);
-        Host.Wait(0.5f);
+        Host.Wait(0.9f);
         Assert.True(mover.transform.position.z < z - 1.5f);
         Assert.True(falling.gameObject.activeSelf);
         Assert.Equal(1, falling.transform.localPosition.y, 1);
+
+        // It meets the snake: one segment less, and the run goes on.
+        Host.Wait(1);
+        Assert.True(mover == null);
+        Assert.Equal(1, Pref.mSnakeBodyCount);
+        Assert.Equal(GamePref.GameState.PlayGame, Pref.mGameState);
     }
 
     [Fact]
