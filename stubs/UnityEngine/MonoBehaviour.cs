@@ -66,12 +66,5 @@ namespace UnityEngine
         {
             EngineHost.sInvokes.Add(new EngineHost.InvokeEntry(this, methodName, time, repeatRate));
         }
-
-        public void CancelInvoke() { foreach (var e in EngineHost.sInvokes) if (ReferenceEquals(e.Owner, this)) e.Cancelled = true; }
-
-        public void CancelInvoke(string methodName)
-        {
-            foreach (var e in EngineHost.sInvokes) if (ReferenceEquals(e.Owner, this) && e.Method == methodName) e.Cancelled = true;
-        }
     }
 }

@@ -44,12 +44,11 @@ namespace UnityEngine
 
         // ---- Destroy -------------------------------------------------------------------------------------------------------
 
-        /// <summary>Destroys at the end of the frame (after t scaled seconds if given).</summary>
-        public static void Destroy(Object obj, float t = 0f)
+        /// <summary>Destroys at the end of the frame.</summary>
+        public static void Destroy(Object obj)
         {
             if (IsNull(obj)) return;
-            if (t > 0f) EngineHost.sTimedDestroys.Add((obj, Time.time + t));
-            else if (!EngineHost.sPendingDestroys.Contains(obj)) EngineHost.sPendingDestroys.Add(obj);
+            if (!EngineHost.sPendingDestroys.Contains(obj)) EngineHost.sPendingDestroys.Add(obj);
         }
 
         /// <summary>Moves the object's root into the scene that survives single scene loads.</summary>

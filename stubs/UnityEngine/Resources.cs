@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources: Load finds the prefabs and assets the host registered by path (EngineHost.Prefab / RegisterResource).
+// Stand-in for Unity's Resources: Load finds the prefabs and assets the host registered by path (EngineHost.Prefab).
 using System;
 
 namespace UnityEngine
@@ -14,7 +14,6 @@ namespace UnityEngine
             if (path != null)
             {
                 if (EngineHost.sPrefabs.TryGetValue(path, out GameObject prefab)) asset = prefab;
-                else EngineHost.sResources.TryGetValue(path, out asset);
             }
             if (asset is GameObject go && typeof(Component).IsAssignableFrom(systemTypeInstance)) return go.GetComponent(systemTypeInstance);
             return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
