@@ -100,6 +100,13 @@ public static class Host
         EngineHost.SetKey(code, false);
     }
 
+    /// <summary>Opens a registered scene as the only one, as the editor opens a scene, and runs one frame.</summary>
+    public static void OpenScene(string name)
+    {
+        SceneManager.LoadScene(name);
+        EngineHost.Step(Frame);
+    }
+
     /// <summary>Runs that many seconds of unscaled time (game time may stand still at timeScale 0).</summary>
     public static void Wait(float seconds)
     {

@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    const string Usage = "commands: tap NAME | hold NAME SECONDS | key KEY SECONDS | wait SECONDS | show | seed N | lang zh|en";
+    const string Usage = "commands: tap NAME | hold NAME SECONDS | key KEY SECONDS | wait SECONDS | show | seed N | lang zh|en | scene NAME";
 
     public static int Main()
     {
@@ -47,6 +47,11 @@ public static class Program
                 Console.WriteLine("unknown key " + name);
                 continue;
             }
+            if (verb == "scene" && !Application.CanStreamedLevelBeLoaded(name))
+            {
+                Console.WriteLine("unknown scene " + name);
+                continue;
+            }
             switch (verb)
             {
                 case "tap":
@@ -70,6 +75,9 @@ public static class Program
                 case "lang":
                     lang = rest == "zh" ? "zh" : "en";
                     Host.Setup(seed, lang);
+                    break;
+                case "scene":
+                    Host.OpenScene(name);
                     break;
                 default:
                     Console.WriteLine(Usage);

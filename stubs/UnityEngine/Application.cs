@@ -1,10 +1,13 @@
-// Stand-in for Unity's Application and SystemLanguage: the host sets systemLanguage.
+// Stand-in for Unity's Application and SystemLanguage: the host sets systemLanguage and asks which scenes can be loaded.
 namespace UnityEngine
 {
     public static class Application
     {
         /// <summary>The device language; settable so the host can pick the game's language.</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+
+        /// <summary>Whether a scene of that name is registered (in the build settings); the host asks before it opens one.</summary>
+        public static bool CanStreamedLevelBeLoaded(string levelName) => EngineHost.sBuilders.ContainsKey(levelName);
     }
 
     public enum SystemLanguage
