@@ -37,8 +37,7 @@ public static class Host
         UiScenes.Register();
         GameScene.Register();
         PoolPrefabs.Register();
-        SceneManager.LoadScene("main");
-        EngineHost.Step(Frame);
+        OpenScene("main");
     }
 
     /// <summary>
