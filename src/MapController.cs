@@ -223,6 +223,7 @@ public class MapController : MonoBehaviour
             {
                 MapPoolManager.Instance.DespawnMapregion(regionList[i]);
             }
+            regionList.Clear();
         }
     }
 

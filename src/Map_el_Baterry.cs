@@ -21,7 +21,8 @@ public class Map_el_Baterry : MonoBehaviour
     public void Idle()
     {
         // Tilts the battery 30 degrees about z. The incremental loop then adds 360 degrees around
-        // y every 5 seconds, continuing without end.
+        // y every 5 seconds, continuing without end; the spin of an earlier use is stopped first.
+        DOTween.Kill(transform);
         transform.rotation = Quaternion.AngleAxis(30f, Vector3.forward);
         transform.DOLocalRotate(new Vector3(0, 360f, 30f), 5f, RotateMode.FastBeyond360).SetLoops(-1, LoopType.Incremental).SetEase(Ease.Linear);
     }

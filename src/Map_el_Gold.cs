@@ -16,7 +16,9 @@ public class Map_el_Gold : MonoBehaviour
 
     private void Idle()
     {
-        // Resets the rotation so a reused coin always starts its spin from the same angle.
+        // Stops the spin of an earlier use and resets the rotation so a reused coin always starts
+        // its spin from the same angle.
+        DOTween.Kill(transform);
         transform.localRotation = Quaternion.identity;
 
         // The yoyo loop turns the coin 360 degrees over 5 seconds, then turns it back the other

@@ -15,26 +15,30 @@ public class SetBgTreeEnvironment : MonoBehaviour
     // Start is called before the first frame update
     public GameObject prefab;
     /// <summary>
-    /// Reuses one environment by name, so only the first call instantiates; later calls reactivate
+    /// The environment made here, kept so it is found again while inactive, which Find skips.
+    /// </summary>
+    static GameObject sBgTreeEnvironment;
+    /// <summary>
+    /// Reuses one environment, so only the first call instantiates; later calls reactivate
     /// it and restart the camera instead of duplicating the scene.
     /// </summary>
     void Start()
     {
         //判断环境是否已经创建
-        if (GameObject.Find("BgTreeEnvironment") == null)
+        if (sBgTreeEnvironment == null)
         {
             //创建环境
             GameObject go = Instantiate(prefab);
-            // The name must match the Find lookup above, or every later Start would create another
-            // copy.
+            // Other scripts find it by this name.
             go.name = "BgTreeEnvironment";
+            sBgTreeEnvironment = go;
             go.SetActive(true);
             DDLog.Log("实例化背景树");
         }
         else
         {
             //获取环境
-            GameObject go = GameObject.Find("BgTreeEnvironment");
+            GameObject go = sBgTreeEnvironment;
 
             if (go.activeSelf == false)
             {

@@ -318,6 +318,7 @@ public class SnakeController : MonoBehaviour
                         {
                             mIsProbablyDeath = true;
                             transform.parent.Translate(Vector3.forward * mMoveSpeed * Time.deltaTime);
+                            transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.Translate(Vector3.forward * mMoveSpeed * Time.deltaTime);
                         }
                         else
                         {
@@ -722,7 +723,7 @@ public class SnakeController : MonoBehaviour
                         for (int i = 0; i < og; i++)
                         {
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            mCurrentObstacle.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(mCurrentObstacle.cubeList[cubeCount - i - 1].gameObject);
                             mCurrentObstacle.cubeList.RemoveAt(cubeCount - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -745,7 +746,7 @@ public class SnakeController : MonoBehaviour
                         for (int i = 0; i < addCount; i++)
                         {
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            mCurrentObstacle.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(mCurrentObstacle.cubeList[cubeCount - i - 1].gameObject);
                             mCurrentObstacle.cubeList.RemoveAt(cubeCount - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -758,7 +759,7 @@ public class SnakeController : MonoBehaviour
                         for (int i = 0; i < addCount; i++)
                         {
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            mCurrentObstacle.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(mCurrentObstacle.cubeList[cubeCount - i - 1].gameObject);
                             mCurrentObstacle.cubeList.RemoveAt(cubeCount - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -771,7 +772,7 @@ public class SnakeController : MonoBehaviour
                         for (int i = 0; i < og; i++)
                         {
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
-                            mCurrentObstacle.cubeList[i].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
+                            mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
                             Destroy(mCurrentObstacle.cubeList[cubeCount - i - 1].gameObject);
                             mCurrentObstacle.cubeList.RemoveAt(cubeCount - i - 1);
                             transform.parent.parent.GetComponent<SnakeParent>().CutSnakeBody();
@@ -2220,13 +2221,14 @@ public class SnakeController : MonoBehaviour
     public void ShowGameSceneDuanTipe()
     {
         mGameSceneDuanTipe.SetActive(true);
-        // Alpha loops between 1 and 0 every 1 s. Hiding resets alpha to 1 so the next show starts
-        // fully visible.
+        // Alpha loops between 1 and 0 every 1 s. Hiding stops the loop and resets alpha to 1 so the
+        // next show starts fully visible.
         mGameSceneDuanTipe.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         mGameSceneDuanTipe.GetComponent<Renderer>().material.DOColor(new Color(1, 1, 1, 0), 1).SetLoops(-1, LoopType.Yoyo);
     }
     public void HideGameSceneDuanTipe()
     {
+        DOTween.Kill(mGameSceneDuanTipe.GetComponent<Renderer>().material);
         mGameSceneDuanTipe.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         mGameSceneDuanTipe.SetActive(false);
     }

@@ -195,7 +195,7 @@ public class TestCube : MonoBehaviour
 
         // Half lengths are used because the position is the centre and each end lies half a
         // segment away.
-        float height = Mathf.Sin(Mathf.Deg2Rad * Mathf.Abs(this.xRotate)) * this.length*0.5f;
+        float height = Mathf.Sin(Mathf.Deg2Rad * -this.xRotate) * this.length*0.5f;
         float adjacent = Mathf.Cos(Mathf.Deg2Rad * Mathf.Abs(this.xRotate)) * this.length*0.5f;
 
         start = this.transform.position + new Vector3(0, -height, - adjacent);

@@ -16,8 +16,8 @@ public class TestTestTest : MonoBehaviour
     {
         timer += Time.deltaTime;
         // Turns 90 degrees per second about a pivot below and ahead, so one second gives a quarter
-        // turn.
-        this.transform.RotateAround(this.point, Vector3.right, 90 * Time.deltaTime);
+        // turn; the frame that ends the second turns only up to it.
+        this.transform.RotateAround(this.point, Vector3.right, 90 * (Time.deltaTime - Mathf.Max(0, timer - 1)));
         if (timer >= 1)
         {
             // After each quarter turn the pivot is re-anchored to the new position.

@@ -248,7 +248,7 @@ public class RunTests
         Assert.Equal("Game 1 Failed", Play.Scenes());
 
         // Shorter: it takes off as many cubes as it has, from the top, and dies.
-        stack = Stack(2, 3);
+        stack = Stack(4, 5);
         Host.Wait(2.2f);
         Assert.Single(stack.cubeList);
         Assert.Equal(GamePref.GameState.GameOver, Pref.mGameState);
@@ -265,6 +265,15 @@ public class RunTests
         Assert.Equal(1, Pref.mSnakeBodyCount);
         Host.Wait(1);
         Assert.Equal(GamePref.GameState.PlayGame, Pref.mGameState);
+
+        // Mid-jump onto the bottom cube of a stack as long as the snake: all of it breaks, and so does the snake.
+        stack = Stack(2, 2, 30);
+        Host.Tap("GameSceneUpSlideButton");
+        Host.Wait(0.2f);
+        stack.transform.position += Play.Head.transform.position - stack.cubeList[0].transform.position;
+        Host.Wait(2.2f);
+        Assert.Empty(stack.cubeList);
+        Assert.Equal(GamePref.GameState.GameOver, Pref.mGameState);
     }
 
     [Fact]

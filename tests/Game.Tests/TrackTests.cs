@@ -183,5 +183,13 @@ public class TrackTests
         // each second: 1.5 s are one roll and a half, one unit on and half a unit more.
         Host.Wait(1);
         Assert.True(Vector3.Distance(new Vector3(0, 0.207f, 1.5f), roll.position) < 0.05f);
+        // Each roll is a quarter turn exactly, so over many the roll never sinks into the ground.
+        float lowest = 0;
+        for (int i = 0; i < 1000; i++)
+        {
+            Host.Wait(Host.Frame);
+            lowest = System.Math.Min(lowest, roll.position.y);
+        }
+        Assert.True(lowest > -0.01f);
     }
 }
