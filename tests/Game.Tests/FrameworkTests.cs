@@ -89,7 +89,7 @@ public class FrameworkTests
     }
 
     [Fact]
-    public void Job16_RemoveAdsPurchase_IsAnsweredUnpaid_AndTheAdsStay()
+    public void RemoveAdsPurchase_IsAnsweredUnpaid_AndTheAdsStay()
     {
         Host.Setup();
         Host.Show();

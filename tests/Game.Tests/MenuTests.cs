@@ -26,7 +26,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job01_MainMenu_ShowsLanguageCoinsMusicAndIntro_ThenRanksUpAfterANewBest()
+    public void MainMenu_ShowsLanguageCoinsMusicAndIntro_ThenRanksUpAfterANewBest()
     {
         Host.Setup(lang: "zh");
         Assert.True(GameObject.Find("MainSceneChineseLogo/Logo").GetComponent<Image>().color.a < 1);
@@ -59,7 +59,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job03_Music_SwitchesFromMainPauseAndGameOver()
+    public void Music_SwitchesFromMainPauseAndGameOver()
     {
         Host.Setup();
         Host.Tap("MainSceneAudioButton");
@@ -86,7 +86,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job04_RankExplanation_ShowsProgressAndMedal_FromMainPauseAndGameOver_AndCloses()
+    public void RankExplanation_ShowsProgressAndMedal_FromMainPauseAndGameOver_AndCloses()
     {
         Host.Setup();
         Pref.mBestScore = 300;
@@ -118,7 +118,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job05_RankPopup_ShowsMedalAndName_ThenClosesItselfAfter5s()
+    public void RankPopup_ShowsMedalAndName_ThenClosesItselfAfter5s()
     {
         Host.Setup(lang: "zh");
         BackToMenu(900, 0, -1);

@@ -12,7 +12,7 @@ public class RunTests
     static Vector3 Segment { get { return Play.Head.transform.parent.position; } }
 
     [Fact]
-    public void Job02_Play_BuildsTheTrack_AndTheSnakeRunsAfterThe2sIntro()
+    public void Play_BuildsTheTrack_AndTheSnakeRunsAfterThe2sIntro()
     {
         Host.Setup();
         Pref.mIsFirstPlay = false;
@@ -32,7 +32,7 @@ public class RunTests
     }
 
     [Fact]
-    public void Job06_Hud_CountsDistance_DrainsFuel_AndEndsTheRunWhenEmpty()
+    public void Hud_CountsDistance_DrainsFuel_AndEndsTheRunWhenEmpty()
     {
         Play.Run();
         Pref.mBestScore = 3;
@@ -51,7 +51,7 @@ public class RunTests
     }
 
     [Fact]
-    public void Job08_Steering_TiltsWithKeysAndButtons_JumpsUp_AndJumpsOntoTheSideLanes()
+    public void Steering_TiltsWithKeysAndButtons_JumpsUp_AndJumpsOntoTheSideLanes()
     {
         Play.Run(straight: true);
         Host.Key("LeftArrow", 0.4f);
@@ -81,7 +81,7 @@ public class RunTests
     }
 
     [Fact]
-    public void Job09_Pickups_CoinFuelAndFoodCount_AndAnUnbreakableBlockEndsTheRun()
+    public void Pickups_CoinFuelAndFoodCount_AndAnUnbreakableBlockEndsTheRun()
     {
         SnakeController head = Play.Run();
         Play.On(MapPoolManager.Instance.mPoolSpawnGold(), Play.Ahead(3));
@@ -114,7 +114,7 @@ public class RunTests
     }
 
     [Fact]
-    public void Job10_Body_SegmentsFollowTheHead_AreLost_AndColourByLength()
+    public void Body_SegmentsFollowTheHead_AreLost_AndColourByLength()
     {
         Play.Run();
         for (int i = 0; i < 5; i++)
@@ -144,7 +144,7 @@ public class RunTests
     }
 
     [Fact]
-    public void Job11_Pause_StopsTheRun_AndContinueResumesIt()
+    public void Pause_StopsTheRun_AndContinueResumesIt()
     {
         Play.Run();
         Pref.mCoinCount = 7;

@@ -26,7 +26,7 @@ public class ScreensTests
     }
 
     [Fact]
-    public void Job13_Tutorial_PromptsStopTimeUntilTheShownInput_AndItsEndClearsTheFirstPlay()
+    public void Tutorial_PromptsStopTimeUntilTheShownInput_AndItsEndClearsTheFirstPlay()
     {
         Play.Run(tutorial: true);
         Assert.Equal("Shape_教程关卡", MapController.Instance.regionList[0].regionName);
@@ -68,7 +68,7 @@ public class ScreensTests
     }
 
     [Fact]
-    public void Job12_GameOver_ShowsTheScores_RevivesForCoins_AndGivingUpGoesBackToTheMenu()
+    public void GameOver_ShowsTheScores_RevivesForCoins_AndGivingUpGoesBackToTheMenu()
     {
         Play.Run();
         Pref.mBestScore = 40;

@@ -15,7 +15,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void Job07_Track_OpeningRegionsHoldPickups_AndTheNextRegionComesAsTheSnakeEntersTheSecond()
+    public void Track_OpeningRegionsHoldPickups_AndTheNextRegionComesAsTheSnakeEntersTheSecond()
     {
         Play.Run();
         MapController map = MapController.Instance;
@@ -73,7 +73,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void Job14_Scenery_CameraFollowsTreesMoveFogAndWeatherChange_AndDeathGreysTheCamera()
+    public void Scenery_CameraFollowsTreesMoveFogAndWeatherChange_AndDeathGreysTheCamera()
     {
         Play.Run();
         GameObject camera = GameObject.Find("SnakeCamera");
@@ -116,7 +116,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void Job15_TrackTools_SnakePlayerParentStartsItsSnake_AndTestCreatMapChainsItsPieces()
+    public void TrackTools_SnakePlayerParentStartsItsSnake_AndTestCreatMapChainsItsPieces()
     {
         Host.Setup();
         Pref.mIsFirstPlay = false;
