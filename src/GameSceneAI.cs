@@ -138,16 +138,16 @@ public class GameSceneAI : MonoBehaviour
 
 					// The Failed scene is pushed only when none with that name is loaded, so a
 					// second trigger does not stack another copy.
-					bool result = true;
+					bool noFailedScene = true;
 					for (int i = 0; i < SceneManager.sceneCount; i++)
 					{
 						if (SceneManager.GetSceneAt(i).name == "Failed")
 						{
-							result = false;
+							noFailedScene = false;
 							break;
 						}
 					}
-					if (result)
+					if (noFailedScene)
 					{
 						DDLoadLevel.PushScene("Failed");
 					}

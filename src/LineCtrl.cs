@@ -62,9 +62,9 @@ public class LineCtrl : MonoBehaviour
             if (i > 1)
             {
                 RaycastHit hit;
-                Vector3 temp = lines[lines.Count - 1] - lines[lines.Count - 2];
+                Vector3 segment = lines[lines.Count - 1] - lines[lines.Count - 2];
                 //射线检测碰撞 找到结束点
-                if (Physics.Raycast(lines[lines.Count - 2], temp, out hit, temp.magnitude, 1 << 12))
+                if (Physics.Raycast(lines[lines.Count - 2], segment, out hit, segment.magnitude, 1 << 12))
                 {
                     //检测碰撞的射线的点转换为结束点
                     lines[lines.Count - 1] = hit.point;

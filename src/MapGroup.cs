@@ -119,9 +119,9 @@ public class MapGroup : MonoBehaviour
         // more than 5 units from the next group's first cube, it gets an end sprite.
         if (forward != null && forward.transform.parent == transform.parent)
         {
-            Vector3 temp1 = forward.arr[0].transform.position;
-            Vector3 temp2 = arr[arr.Length - 1].transform.position;
-            if (Vector3.Distance(temp1, temp2) > 5f)
+            Vector3 forwardFirstPos = forward.arr[0].transform.position;
+            Vector3 lastCubePos = arr[arr.Length - 1].transform.position;
+            if (Vector3.Distance(forwardFirstPos, lastCubePos) > 5f)
             {
                 arr[arr.Length - 1].Func_实例化newSprite();
             }

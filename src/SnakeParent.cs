@@ -54,8 +54,8 @@ public class SnakeParent : MonoBehaviour {
     IEnumerator Start () {
         if (!GameObject.Find("MapPoolManager"))
         {
-            MapPoolManager go =  Instantiate(prefab_MapPoolManager);
-            go.gameObject.name = "MapPoolManager";
+            MapPoolManager poolManager =  Instantiate(prefab_MapPoolManager);
+            poolManager.gameObject.name = "MapPoolManager";
             yield return null;
         }
         else
@@ -193,10 +193,10 @@ public class SnakeParent : MonoBehaviour {
         GamePref.sInstance.mIsLeftTiltButtonClick = false;
         GamePref.sInstance.mIsRightTiltButtonClick = false;
         GamePref.sInstance.mGameState = GamePref.GameState.PlayGame;
-        var fun = GameObject.Find("GameSceneBgTreeEnvironment");
-        if(fun !=null)
+        var bgTreeEnvironment = GameObject.Find("GameSceneBgTreeEnvironment");
+        if(bgTreeEnvironment !=null)
         {
-            fun.GetComponent<GameSceneBgTreeEnvironment>().CamerMove();
+            bgTreeEnvironment.GetComponent<GameSceneBgTreeEnvironment>().CamerMove();
         }
         //主动惹怒
         RENLAVO.DDEvent.SendEvent(GameEventType.Enable_启用触发器,null);

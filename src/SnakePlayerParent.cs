@@ -51,8 +51,8 @@ public class SnakePlayerParent : MonoBehaviour {
         // the new object has run its own start-up.
         if (!GameObject.Find("MapPoolManager"))
         {
-            MapPoolManager go = Instantiate(prefab_MapPoolManager);
-            go.gameObject.name = "MapPoolManager";
+            MapPoolManager poolManager = Instantiate(prefab_MapPoolManager);
+            poolManager.gameObject.name = "MapPoolManager";
             yield return null;
         }
         else
