@@ -141,13 +141,13 @@ public class MapCube : MonoBehaviour
             case MapRegion.LMRRoad.LEFT:
                 // Lanes are 2.5 units apart on x, and cubes are 1.8 units apart on z to match the
                 // tile depth. Index 3 in the right lane gives (2.5, 0, 5.4).
-                x = -2.5f;
+                x = -GameData.roadDistance;
                 break;
             case MapRegion.LMRRoad.MID:
                 x = 0;
                 break;
             case MapRegion.LMRRoad.RIGHT:
-                x = 2.5f;
+                x = GameData.roadDistance;
                 break;
             default:
                 break;
@@ -229,17 +229,17 @@ public class MapCube : MonoBehaviour
         transform.localRotation = Quaternion.AngleAxis(xRotate, Vector3.right);
         transform.localRotation *= Quaternion.AngleAxis(yRotate, Vector3.up);
         // The tail height and depth are kept, but x snaps to the lane offset of -2.5, 0 or 2.5.
-        Vector3 tempV3 = front.tail.position;
+        Vector3 lanePos = front.tail.position;
         if (lmr == MapRegion.LMRRoad.LEFT)
         {
-            tempV3 = new Vector3(-2.5f, tempV3.y, tempV3.z);
+            lanePos = new Vector3(-GameData.roadDistance, lanePos.y, lanePos.z);
         }
         else if (lmr == MapRegion.LMRRoad.MID)
         {
-            tempV3 = new Vector3(0, tempV3.y, tempV3.z);
+            lanePos = new Vector3(0, lanePos.y, lanePos.z);
         }
-        else { tempV3 = new Vector3(2.5f, tempV3.y, tempV3.z); }
-        transform.position = tempV3;
+        else { lanePos = new Vector3(GameData.roadDistance, lanePos.y, lanePos.z); }
+        transform.position = lanePos;
     }
 
     public void SetByFront_Pos_Rot_修正成直线Updown(MapCube front, float upDown)
@@ -588,20 +588,20 @@ public class MapCube : MonoBehaviour
     public void Func_放置静态障碍(MapCube startCube)
     {
         // Static obstacles are instantiated directly rather than taken from the pool.
-        Map_el_StaticObstacle s1 = GameObject.Instantiate(MapController.Instance.prefab_obstacle, transform);
-        s1.Init_可碎(startCube);
+        Map_el_StaticObstacle obstacle = GameObject.Instantiate(MapController.Instance.prefab_obstacle, transform);
+        obstacle.Init_可碎(startCube);
     }
 
     public void Func_放置静态不可碎障碍()
     {
-        Map_el_StaticObstacle s1 = GameObject.Instantiate(MapController.Instance.prefab_obstacle, transform);
-        s1.Init_不可碎();
+        Map_el_StaticObstacle obstacle = GameObject.Instantiate(MapController.Instance.prefab_obstacle, transform);
+        obstacle.Init_不可碎();
     }
 
     public void Func_教程放置障碍()
     {
-        Map_el_StaticObstacle s1 = GameObject.Instantiate(MapController.Instance.prefab_obstacle, transform);
-        s1.InitBlackOb();
+        Map_el_StaticObstacle obstacle = GameObject.Instantiate(MapController.Instance.prefab_obstacle, transform);
+        obstacle.InitBlackOb();
     }
 
     public void Func_教程左边放置金币()

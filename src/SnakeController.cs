@@ -176,11 +176,11 @@ public class SnakeController : MonoBehaviour
                     {
                         // On common track, tilting snaps the snake instantly to a lane offset of
                         // ±1.3 on local X, with no tween.
-                        transform.localPosition = new Vector3(-1.3f, 0, 0);
+                        transform.localPosition = new Vector3(-GameData.mSnakeMoveLeftRightDis, 0, 0);
                     }
                     else if (IsRight())
                     {
-                        transform.localPosition = new Vector3(1.3f, 0, 0);
+                        transform.localPosition = new Vector3(GameData.mSnakeMoveLeftRightDis, 0, 0);
                     }
                     else
                     {
@@ -242,11 +242,11 @@ public class SnakeController : MonoBehaviour
                                 if (mPathIndex - mSpecialTrackPathCount > 1)
                                 {
                                     mIsSetReferenceTrack = false;
-                                    var track = transform.parent.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>();
+                                    var mapController = transform.parent.parent.GetComponent<SnakeParent>().GetTrackParent().GetComponent<MapController>();
                                     for (int i = 0; i < mSpecialTrackPathCount; i++)
                                     {
                                         mSpecialTrackPath.RemoveAt(0);
-                                        track.mSpecialTrackPath.RemoveAt(0);
+                                        mapController.mSpecialTrackPath.RemoveAt(0);
                                     }
                                     mPathIndex -= mSpecialTrackPathCount;
                                     mSpecialTrackPathCount = 0;
@@ -274,13 +274,13 @@ public class SnakeController : MonoBehaviour
                         mCameraRatationZTime = Time.time;
                         // Starts the 0.2 s tween only if the snake is not already at the lane
                         // offset, so the tween is not restarted every physics step.
-                        if (transform.localPosition.x == -1.3f)
+                        if (transform.localPosition.x == -GameData.mSnakeMoveLeftRightDis)
                         {
-                            transform.localPosition = new Vector3(-1.3f, 0, 0);
+                            transform.localPosition = new Vector3(-GameData.mSnakeMoveLeftRightDis, 0, 0);
                         }
                         else
                         {
-                            transform.DOLocalMoveX(-1.3f, 0.2f);
+                            transform.DOLocalMoveX(-GameData.mSnakeMoveLeftRightDis, 0.2f);
                         }
                         // At the last path point there is no next point to lerp to, so the snake
                         // moves straight ahead and the probable-death timer starts.
@@ -306,13 +306,13 @@ public class SnakeController : MonoBehaviour
                     {
                         mCameraRatationZ = 15;
                         mCameraRatationZTime = Time.time;
-                        if (transform.localPosition.x == 1.3f)
+                        if (transform.localPosition.x == GameData.mSnakeMoveLeftRightDis)
                         {
-                            transform.localPosition = new Vector3(1.3f, 0, 0);
+                            transform.localPosition = new Vector3(GameData.mSnakeMoveLeftRightDis, 0, 0);
                         }
                         else
                         {
-                            transform.DOLocalMoveX(1.3f, 0.2f);
+                            transform.DOLocalMoveX(GameData.mSnakeMoveLeftRightDis, 0.2f);
                         }
                         if (mPathIndex == mSpecialTrackPath.Count - 1)
                         {
@@ -385,11 +385,11 @@ public class SnakeController : MonoBehaviour
                     }
 
                     //4、摄像机Z倾斜
-                    var mCameraRotationX = GetInspectorRotatiomValue(mSnakeCamera).z;
+                    var mCameraCurrentRotationZ = GetInspectorRotatiomValue(mSnakeCamera).z;
                     // Lerping with deltaTime as t moves a fraction of the gap each step. The
                     // camera eases toward a roll of -15, 0 or 15 and does not snap.
-                    var mCameraLerpCurrentX = Mathf.Lerp(mCameraRotationX, mCameraRatationZ, Time.deltaTime);
-                    mSnakeCamera.transform.localEulerAngles = new Vector3(mSnakeCamera.transform.localEulerAngles.x, 0, mCameraLerpCurrentX);
+                    var mCameraLerpCurrentZ = Mathf.Lerp(mCameraCurrentRotationZ, mCameraRatationZ, Time.deltaTime);
+                    mSnakeCamera.transform.localEulerAngles = new Vector3(mSnakeCamera.transform.localEulerAngles.x, 0, mCameraLerpCurrentZ);
                 }
             }
             // Every body segment records the head's movement every physics step while playing, so
@@ -719,8 +719,8 @@ public class SnakeController : MonoBehaviour
                         // The body count is copied before the loop, because each cut changes it.
                         // This many cubes are removed from the end of the list. For example, 3
                         // segments against 5 cubes remove indices 4, 3 and 2.
-                        int og = GamePref.sInstance.mSnakeBodyCount;
-                        for (int i = 0; i < og; i++)
+                        int bodyCount = GamePref.sInstance.mSnakeBodyCount;
+                        for (int i = 0; i < bodyCount; i++)
                         {
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
@@ -768,8 +768,8 @@ public class SnakeController : MonoBehaviour
                     else
                     {
                         DOTween.PauseAll();
-                        int og = GamePref.sInstance.mSnakeBodyCount;
-                        for (int i = 0; i < og; i++)
+                        int bodyCount = GamePref.sInstance.mSnakeBodyCount;
+                        for (int i = 0; i < bodyCount; i++)
                         {
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().PlayParticleCubeBoom();
                             mCurrentObstacle.cubeList[cubeCount - i - 1].GetComponent<Map_el_StaticObstacleCube>().Func_获得一个金币或者一个能量();
@@ -1253,7 +1253,7 @@ public class SnakeController : MonoBehaviour
             mIsMove = true;
             // Two 0.25 s linear tweens move up to local Y 2 and back down, 0.5 s in total. Both
             // carry id 100, so DOTween.Pause(100) or PauseAll on death stops them mid-air.
-            transform.DOLocalMoveY(2, 0.25f).SetEase(Ease.Linear).OnComplete(() =>
+            transform.DOLocalMoveY(GameData.mSnakeJumpHeight, 0.25f).SetEase(Ease.Linear).OnComplete(() =>
             {
                 transform.DOLocalMoveY(0, 0.25f).SetEase(Ease.Linear).OnComplete(() =>
                 {
@@ -1347,7 +1347,7 @@ public class SnakeController : MonoBehaviour
                         // The camera parent moves to the same target over the same 0.5 s with a
                         // linear ease, so it stays aligned with the snake during the jump.
                         transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.DOMove(aTarget.position, 0.5f).SetId(100).SetEase(Ease.Linear);
-                        transform.parent.DOJump(aTarget.position, 2, 1, 0.5f).SetEase(Ease.Linear).SetId(100).OnComplete(() =>
+                        transform.parent.DOJump(aTarget.position, GameData.mSnakeJumpHeight, 1, 0.5f).SetEase(Ease.Linear).SetId(100).OnComplete(() =>
                         {
                             if (GamePref.sInstance.mIsFirstPlay && mIsShowGuide)
                             {
@@ -1412,7 +1412,7 @@ public class SnakeController : MonoBehaviour
                             // With at least 16 points, point 15 of the arc is where the snake
                             // falls before the death handling runs.
                             var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                            transform.parent.DOJump(aTarget, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                            transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                             {
                                 // During the first-play tutorial a fall reloads "Game 1" instead
                                 // of entering GameOver.
@@ -1468,7 +1468,7 @@ public class SnakeController : MonoBehaviour
                     else
                     {
                         var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                        transform.parent.DOJump(aTarget, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                        transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                         {
                             if (GamePref.sInstance.mIsFirstPlay)
                             {
@@ -1535,7 +1535,7 @@ public class SnakeController : MonoBehaviour
             if ((rotationX >= 50 && rotationX <= 180) || (rotationX <= -50 && rotationX >= -180))
             {
                 GetComponent<SphereCollider>().enabled = false;
-                transform.DOLocalJump(new Vector3(-5, 0, 5), 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                transform.DOLocalJump(new Vector3(-5, 0, 5), GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                 {
                     if (GamePref.sInstance.mIsFirstPlay)
                     {
@@ -1616,7 +1616,7 @@ public class SnakeController : MonoBehaviour
                                 }
                                 var aTarget = GetTargetTransform(aTempPos, tempGroup.pointArr, tempTarGet);
                                 transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.DOMove(aTarget.position, 0.5f).SetId(100).SetEase(Ease.Linear);
-                                transform.parent.DOJump(aTarget.position, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                                transform.parent.DOJump(aTarget.position, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                                 {
                                     // In the tutorial, landing a left jump freezes time and moves
                                     // the finger guide to the next prompt. The guide's scale tween
@@ -1686,7 +1686,7 @@ public class SnakeController : MonoBehaviour
                                 else
                                 {
                                     var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                                    transform.parent.DOJump(aTarget, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                                    transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                                     {
                                         if (GamePref.sInstance.mIsFirstPlay)
                                         {
@@ -1733,7 +1733,7 @@ public class SnakeController : MonoBehaviour
                             else
                             {
                                 var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                                transform.parent.DOJump(aTarget, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                                transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                                 {
                                     if (GamePref.sInstance.mIsFirstPlay)
                                     {
@@ -1793,7 +1793,7 @@ public class SnakeController : MonoBehaviour
                         else
                         {
                             var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                            transform.parent.DOJump(aTarget, 2, 1, 0.5f).OnComplete(() =>
+                            transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).OnComplete(() =>
                             {
                                 if (GamePref.sInstance.mIsFirstPlay)
                                 {
@@ -1863,7 +1863,7 @@ public class SnakeController : MonoBehaviour
             if ((rotationX >= 50 && rotationX <= 180) || (rotationX <= -50 && rotationX >= -180))
             {
                 GetComponent<SphereCollider>().enabled = false;
-                transform.DOLocalJump(new Vector3(5, 0, 5), 2, 1, 0.5f).OnComplete(() =>
+                transform.DOLocalJump(new Vector3(5, 0, 5), GameData.mSnakeJumpHeight, 1, 0.5f).OnComplete(() =>
                 {
                     if (GamePref.sInstance.mIsFirstPlay)
                     {
@@ -1940,7 +1940,7 @@ public class SnakeController : MonoBehaviour
                                 }
                                 var aTarget = GetTargetTransform(aTempPos, tempGroup.pointArr, tempTarGet);
                                 transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.DOMove(aTarget.position, 0.5f).SetId(100).SetEase(Ease.Linear);
-                                transform.parent.DOJump(aTarget.position, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                                transform.parent.DOJump(aTarget.position, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                                 {
                                     if (GamePref.sInstance.mIsFirstPlay && mIsShowGuide)
                                     {
@@ -1991,7 +1991,7 @@ public class SnakeController : MonoBehaviour
                                 else
                                 {
                                     var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                                    transform.parent.DOJump(aTarget, 2, 1, 0.5f).OnComplete(() =>
+                                    transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).OnComplete(() =>
                                     {
                                         if (GamePref.sInstance.mIsFirstPlay)
                                         {
@@ -2043,7 +2043,7 @@ public class SnakeController : MonoBehaviour
                             else
                             {
                                 var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                                transform.parent.DOJump(aTarget, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                                transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                                 {
                                     if (GamePref.sInstance.mIsFirstPlay)
                                     {
@@ -2101,7 +2101,7 @@ public class SnakeController : MonoBehaviour
                         else
                         {
                             var aTarget = transform.parent.parent.GetComponent<SnakeParent>().GetThrowingObjects().GetComponent<LineCtrl>().GetV3()[15];
-                            transform.parent.DOJump(aTarget, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+                            transform.parent.DOJump(aTarget, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
                             {
                                 if (GamePref.sInstance.mIsFirstPlay)
                                 {
@@ -2262,7 +2262,7 @@ public class SnakeController : MonoBehaviour
             }
             var aTarget = GetTargetTransform(aTempPos, tempGroup.pointArr, tempTarGet);
             transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.DOMove(aTarget.position, 0.5f).SetId(100).SetEase(Ease.Linear);
-            transform.parent.DOJump(aTarget.position, 2, 1, 0.5f).SetEase(Ease.Linear).SetId(100).OnComplete(() =>
+            transform.parent.DOJump(aTarget.position, GameData.mSnakeJumpHeight, 1, 0.5f).SetEase(Ease.Linear).SetId(100).OnComplete(() =>
             {
                 if (GamePref.sInstance.mIsFirstPlay && mIsShowGuide)
                 {
@@ -2330,7 +2330,7 @@ public class SnakeController : MonoBehaviour
             }
             var aTarget = GetTargetTransform(aTempPos, tempGroup.pointArr, tempTarGet);
             transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.DOMove(aTarget.position, 0.5f).SetId(100).SetEase(Ease.Linear);
-            transform.parent.DOJump(aTarget.position, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+            transform.parent.DOJump(aTarget.position, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
             {
                 if (GamePref.sInstance.mIsFirstPlay)
                 {
@@ -2412,7 +2412,7 @@ public class SnakeController : MonoBehaviour
             }
             var aTarget = GetTargetTransform(aTempPos, tempGroup.pointArr, tempTarGet);
             transform.parent.parent.GetComponent<SnakeParent>().GetCamerParentGameObject().transform.DOMove(aTarget.position, 0.5f).SetId(100).SetEase(Ease.Linear);
-            transform.parent.DOJump(aTarget.position, 2, 1, 0.5f).SetId(100).OnComplete(() =>
+            transform.parent.DOJump(aTarget.position, GameData.mSnakeJumpHeight, 1, 0.5f).SetId(100).OnComplete(() =>
             {
                 if (GamePref.sInstance.mIsFirstPlay && mIsShowGuide)
                 {

@@ -145,7 +145,7 @@ public class mainAI : MonoBehaviour
                 // example, 1500 is above 1400 and reaches rank 4, while 4201 reaches rank 7.
                 if (GamePref.sInstance.mNowScore > GamePref.sInstance.mBestScore)
                 {
-                    if (GamePref.sInstance.mNowScore > 4200)
+                    if (GamePref.sInstance.mNowScore > GameData.mDuan7)
                     {
                         // The rank only rises. If a higher rank is already stored, the rank screen
                         // is not pushed.
@@ -160,7 +160,7 @@ public class mainAI : MonoBehaviour
                             });
                         }
                     }
-                    else if (GamePref.sInstance.mNowScore > 3200)
+                    else if (GamePref.sInstance.mNowScore > GameData.mDuan6)
                     {
                         if (GamePref.sInstance.mDuanIndex < 6)
                         {
@@ -171,7 +171,7 @@ public class mainAI : MonoBehaviour
                             });
                         }
                     }
-                    else if (GamePref.sInstance.mNowScore > 2200)
+                    else if (GamePref.sInstance.mNowScore > GameData.mDuan5)
                     {
                         if (GamePref.sInstance.mDuanIndex < 5)
                         {
@@ -182,7 +182,7 @@ public class mainAI : MonoBehaviour
                             });
                         }
                     }
-                    else if (GamePref.sInstance.mNowScore > 1400)
+                    else if (GamePref.sInstance.mNowScore > GameData.mDuan4)
                     {
                         if (GamePref.sInstance.mDuanIndex < 4)
                         {
@@ -193,7 +193,7 @@ public class mainAI : MonoBehaviour
                             });
                         }
                     }
-                    else if (GamePref.sInstance.mNowScore > 800)
+                    else if (GamePref.sInstance.mNowScore > GameData.mDuan3)
                     {
                         if (GamePref.sInstance.mDuanIndex < 3)
                         {
@@ -204,7 +204,7 @@ public class mainAI : MonoBehaviour
                             });
                         }
                     }
-                    else if (GamePref.sInstance.mNowScore > 400)
+                    else if (GamePref.sInstance.mNowScore > GameData.mDuan2)
                     {
                         if (GamePref.sInstance.mDuanIndex < 2)
                         {
@@ -215,7 +215,7 @@ public class mainAI : MonoBehaviour
                             });
                         }
                     }
-                    else if (GamePref.sInstance.mNowScore > 200)
+                    else if (GamePref.sInstance.mNowScore > GameData.mDuan1)
                     {
                         if (GamePref.sInstance.mDuanIndex < 1)
                         {
@@ -297,7 +297,7 @@ public class mainAI : MonoBehaviour
 
             if (GamePref.sInstance.mNowScore > GamePref.sInstance.mBestScore)
             {
-                if (GamePref.sInstance.mNowScore > 4200)
+                if (GamePref.sInstance.mNowScore > GameData.mDuan7)
                 {
                     if (GamePref.sInstance.mDuanIndex < 7)
                     {
@@ -308,7 +308,7 @@ public class mainAI : MonoBehaviour
                         });
                     }
                 }
-                else if (GamePref.sInstance.mNowScore > 3200)
+                else if (GamePref.sInstance.mNowScore > GameData.mDuan6)
                 {
                     if (GamePref.sInstance.mDuanIndex < 6)
                     {
@@ -319,7 +319,7 @@ public class mainAI : MonoBehaviour
                         });
                     }
                 }
-                else if (GamePref.sInstance.mNowScore > 2200)
+                else if (GamePref.sInstance.mNowScore > GameData.mDuan5)
                 {
                     if (GamePref.sInstance.mDuanIndex < 5)
                     {
@@ -330,7 +330,7 @@ public class mainAI : MonoBehaviour
                         });
                     }
                 }
-                else if (GamePref.sInstance.mNowScore > 1400)
+                else if (GamePref.sInstance.mNowScore > GameData.mDuan4)
                 {
                     if (GamePref.sInstance.mDuanIndex < 4)
                     {
@@ -341,7 +341,7 @@ public class mainAI : MonoBehaviour
                         });
                     }
                 }
-                else if (GamePref.sInstance.mNowScore > 800)
+                else if (GamePref.sInstance.mNowScore > GameData.mDuan3)
                 {
                     if (GamePref.sInstance.mDuanIndex < 3)
                     {
@@ -352,7 +352,7 @@ public class mainAI : MonoBehaviour
                         });
                     }
                 }
-                else if (GamePref.sInstance.mNowScore > 400)
+                else if (GamePref.sInstance.mNowScore > GameData.mDuan2)
                 {
                     if (GamePref.sInstance.mDuanIndex < 2)
                     {
@@ -363,7 +363,7 @@ public class mainAI : MonoBehaviour
                         });
                     }
                 }
-                else if (GamePref.sInstance.mNowScore > 200)
+                else if (GamePref.sInstance.mNowScore > GameData.mDuan1)
                 {
                     if (GamePref.sInstance.mDuanIndex < 1)
                     {
