@@ -42,7 +42,7 @@ public class Map_el_Baterry : MonoBehaviour
                 // local position under the UI parent, so the particle starts where the snake
                 // appears on screen.
                 Vector2 pos = MapController.Instance.snakeCam.WorldToViewportPoint(go.transform.position);
-                Vector2 worldPos = RENLAVO.DDPositionAt.getPositionAt((float)pos.x, (float)pos.y, true);
+                Vector2 worldPos = RENLAVO.DDPositionAt.getPositionAt(pos.x, pos.y, true);
                 ps.transform.localScale = Vector3.one;
                 ps.transform.localPosition = worldPos;
 
@@ -95,7 +95,7 @@ public class Map_el_Baterry : MonoBehaviour
                 ps.transform.SetParent(MapController.Instance.UIParent);
                 GameObject go = GameObject.Find("SnakeParent/0/Snake");
                 Vector2 pos = MapController.Instance.snakeCam.WorldToViewportPoint(go.transform.position);
-                Vector2 worldPos =  RENLAVO.DDPositionAt.getPositionAt((float)pos.x, (float)pos.y, true);
+                Vector2 worldPos =  RENLAVO.DDPositionAt.getPositionAt(pos.x, pos.y, true);
                 ps.transform.localScale = Vector3.one;
                 ps.transform.localPosition = worldPos;
 

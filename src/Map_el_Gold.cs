@@ -31,7 +31,7 @@ public class Map_el_Gold : MonoBehaviour
         // Spawns a UI coin at the world coin's on-screen position, converted from viewport space
         // into UI-local space.
         Vector3 pos = MapController.Instance.snakeCam.WorldToViewportPoint(transform.position);
-        Vector3 worldPos = RENLAVO.DDPositionAt.getPositionAt((float)pos.x, (float)pos.y, true);
+        Vector3 worldPos = RENLAVO.DDPositionAt.getPositionAt(pos.x, pos.y, true);
         wUIGold go = GamePool.SpawnUIGold_ui金币(this);
         go.transform.SetParent(MapController.Instance.UIParent);
         go.transform.localScale = Vector3.one;

@@ -25,14 +25,11 @@ public class SetMapPool : MonoBehaviour
         }
         // Spawns and despawns three times; with a preload of one, the later spawns warm the pool
         // beyond its preloaded instance.
-        var ss = spawnPool.Spawn("Shape_三条曲线_1");
-        spawnPool.Despawn(ss);
+        spawnPool.Despawn(spawnPool.Spawn("Shape_三条曲线_1"));
 
-        var ss1 = spawnPool.Spawn("Shape_三条曲线_1");
-        spawnPool.Despawn(ss1);
+        spawnPool.Despawn(spawnPool.Spawn("Shape_三条曲线_1"));
 
-        var ss2 = spawnPool.Spawn("Shape_三条曲线_1");
-        spawnPool.Despawn(ss2);
+        spawnPool.Despawn(spawnPool.Spawn("Shape_三条曲线_1"));
     }
 
     /// <summary>
@@ -58,8 +55,8 @@ public class SetMapPool : MonoBehaviour
 
     void InitOnePrefabPool(string name)
     {
-        Transform obj = Resources.Load<Transform>(name);
-        PrefabPool prefabPool = new PrefabPool(obj);//创建预制池
+        Transform prefab = Resources.Load<Transform>(name);
+        PrefabPool prefabPool = new PrefabPool(prefab);//创建预制池
         // Each piece starts with one pooled instance; more are created on demand when spawned.
         prefabPool.preloadAmount = 1;//预加载数量
         // Adds the pool to the options list as well as creating it, so both stay in step.
