@@ -51,9 +51,6 @@ public enum GameLayerMaskType
     /// 弹窗-分享even                      popup3 10
     /// </summary>
     POPUP3 = 10,
-    /// <summary>
-    /// POPUP4 to POPUP9 have no summary. The numbers keep rising by one per layer.
-    /// </summary>
     POPUP4 = 11,
     POPUP5 = 12,
     POPUP6 = 13,
